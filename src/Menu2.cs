@@ -42,7 +42,7 @@ public class Menu2 : MonoBehaviour{
     public AudioSource audio1;
     public AudioSource audio2;
 
-    public Menu2()
+    public virtual void Awake()
     {
         SW = Screen.width;
         SH = Screen.height;

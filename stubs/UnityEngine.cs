@@ -33,7 +33,9 @@ public class GameObject : Object
     public void SetActive(bool value) => activeSelf = value;
     public T AddComponent<T>() where T : Component, new()
     {
+        Screen.constructing = true;
         var component = new T { gameObject = this };
+        Screen.constructing = false;
         foreach (var field in typeof(T).GetFields().Where(f => f.FieldType == typeof(GUIStyle)))
             field.SetValue(component, new GUIStyle());
         components.Add(component);
@@ -80,7 +82,7 @@ public static class Engine
         }
         GUI.drawn.Clear();
         var scripts = scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        foreach (var script in scripts.Where(s => !s.started)) { script.started = true; Call(script, "Start"); }
+        foreach (var script in scripts.Where(s => !s.started)) { script.started = true; Call(script, "Awake"); Call(script, "Start"); }
         foreach (var script in scripts) Call(script, "Update");
         foreach (var script in scripts) Call(script, "OnGUI");
         Input.keyDown = KeyCode.None;
@@ -114,7 +116,14 @@ public static class GUI
     }
 }
 
-public static class Screen { public static int width = 1280, height = 720; }
+// As in Unity, a component's constructor can't read the screen size; Awake and Start can.
+public static class Screen
+{
+    internal static bool constructing;
+    static int Size(int pixels) => constructing ? throw new System.InvalidOperationException("Screen size read in a constructor") : pixels;
+    public static int width => Size(1280);
+    public static int height => Size(720);
+}
 
 public static class PlayerPrefs
 {
